@@ -1,0 +1,72 @@
+using UnityEngine;
+
+public class PedalAcelerador : MonoBehaviour {
+	
+	public int forward=0;
+	
+	void Start () {
+		
+	}
+	
+
+	void Update () {
+		
+		if (d.pause)
+			return;
+		
+		forward = 0;
+		
+		float alfa = 0.2f;
+		Color color = guiTexture.color;
+		color.a = alfa;
+		guiTexture.color = color;
+		
+		if(Input.GetAxis("Vertical") < 0){
+			print("Menor");
+			
+			float alfa2 = 0.35f;
+			Color color2 = guiTexture.color;
+			color2.a = alfa2;
+			guiTexture.color = color2;
+			
+			forward = 1;
+		}
+		else if(Application.platform==RuntimePlatform.IPhonePlayer || Application.platform==RuntimePlatform.Android || Application.platform==RuntimePlatform.WP8Player){
+		
+			foreach (Touch touch in Input.touches)
+			{
+				if (guiTexture.HitTest(touch.position))
+				{
+					float alfa2 = 0.35f;
+					Color color2 = guiTexture.color;
+					color2.a = alfa2;
+					guiTexture.color = color2;
+					
+					forward = 1;
+				}
+			}
+		     
+		}
+		else{
+		
+			if(Input.GetMouseButton(0)&&guiTexture.HitTest(Input.mousePosition)){
+					float alfa2 = 0.35f;
+					Color color2 = guiTexture.color;
+					color2.a = alfa2;
+					guiTexture.color = color2;
+					
+					forward = 1;
+			}
+			
+			if(Input.GetKey(KeyCode.W)){
+				float alfa2 = 0.35f;
+				Color color2 = guiTexture.color;
+				color2.a = alfa2;
+				guiTexture.color = color2;		
+				forward = 1;	
+			}
+		}
+		
+	}
+
+}
