@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace LoadLevel {
+namespace LoadLevelBackup {
 	[System.Serializable]
 	public class Backup : MonoBehaviour {
 		

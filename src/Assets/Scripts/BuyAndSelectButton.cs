@@ -50,7 +50,7 @@ public class BuyAndSelectButton : MonoBehaviour {
 		
 		string s = truckContainer.currentTruck.name.Split("("[0])[0]; //Si el nombre es 'truck_1(Clone)', se queda con lo que esta antes del (  'truck_1(Clone)' >> 'truck_1' 
 		PlayerPrefs.SetString("pickedTruck", s);
-		PlayerPrefs.SetString("pickedTrailer", "trailer");
+		PlayerPrefs.SetString("pickedTrailer", "trailer_1");
 		PlayerPrefs.Save();
 		Application.LoadLevel("main_menu");
 	}
