@@ -15,7 +15,7 @@ public class Trailer : MonoBehaviour {
 	
 	 void OnCollisionEnter (Collision collision) {
 		
-		if(collision.collider.name != "Puente" && collision.collider.transform.root.name != "Truck" && collision.collider.name != "Ground" && collision.collider.name != "Truck" && collision.collider.name != "Acoplado" && collision.collider.tag != "Ground") {
+		if(collision.collider.name != "Puente" && collision.collider.transform.root.name != "Truck" && collision.collider.name != "Ground" && collision.collider.name != "Subida" && collision.collider.name != "Truck" && collision.collider.name != "Acoplado" && collision.collider.tag != "Ground") {
 			
 			if (!LevelManager.gameEnded) {
 				

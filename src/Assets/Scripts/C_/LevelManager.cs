@@ -147,9 +147,9 @@ public class LevelManager : MonoBehaviour
       this.resultLabel.text = "You've unlocked all levels!";
       this.GUIButtonNextLevel.SetActive(false);
     }
-    else
+    // the stars are stored after the last level too
     {
-      if(PlayerPrefs.GetInt("unlockedLevels") < LevelManager.nextLevel)
+      if(LevelManager.nextLevel <= GameManager.totalLevels && PlayerPrefs.GetInt("unlockedLevels") < LevelManager.nextLevel)
       {
         GameManager.levels[LevelManager.nextLevel - 1] = "unlocked";
         PlayerPrefs.SetInt("unlockedLevels", LevelManager.nextLevel);
@@ -201,6 +201,7 @@ public class LevelManager : MonoBehaviour
   
   public virtual void GameOver(string reason)
   {
+    this.StopClock();
     resultLabel.text = reason;
     this.GUIGameControls.SetActive(false);
     this.GUIResults.SetActive(true);
