@@ -18,9 +18,9 @@ public abstract class GameTest {
 	protected static void Click(string name) { Scenes.Click(Find(name).guiTexture); }
 
 	// level_1 as the game reaches it: through the main menu, which sets up the stored progress.
-	protected static CamionManejo PlayLevel() {
+	protected static CamionManejo PlayLevel(string level = "level_1") {
 		Host.Load("main_menu");
-		Host.Load("level_1");
+		Host.Load(level);
 		Host.Frame();
 		return Find("Truck").GetComponent<CamionManejo>();
 	}

@@ -18,10 +18,7 @@ public class LevelTests : GameTest {
 	static Transform CamTarget { get { return Find("Main Camera").GetComponent<SmoothFollow>().target; } }
 	CamionManejo Play(Action<LevelManager> f = null, string lvl = "level_1") {
 		cfg = f;
-		Host.Load("main_menu");
-		Host.Load(lvl);
-		Host.Frame();
-		return Find("Truck").GetComponent<CamionManejo>();
+		return PlayLevel(lvl);
 	}
 	static void NoTrailer(LevelManager m) { m.requireTrailerToWin = false; }
 	static void Stay(string who, string what) { Find(who).SendMessage("OnTriggerStay", Col(what)); Host.Frame(); }

@@ -6,8 +6,6 @@ using Xunit;
 public class MenuTests : GameTest {
 	public MenuTests() { GameManager.levelToLoad = null; }
 
-	static GameObject Go(string n, GameObject p = null, params Type[] t) { return Scenes.Go(n, p, t); }
-	static GameObject B(string n, GameObject p, float x, float y, params Type[] t) { return Scenes.Button(n, p, x, y, t); }
 	static Texture2D T(string n) { return new Texture2D { name = n }; }
 	static string Tex(string n) { return Find(n).guiTexture.texture.name; }
 	static string Scene { get { return Application.loadedLevelName; } }
@@ -25,32 +23,32 @@ public class MenuTests : GameTest {
 
 	// select_truck shows plain truck models (the example's truck_1 drives and looks up a level's objects).
 	static void Shop() {
-		Host.Prefab("Prefabs/truck_1", Go("truck_1"));
-		Host.Prefab("Prefabs/truck_2", Go("truck_2"));
+		Host.Prefab("Prefabs/truck_1", Scenes.Go("truck_1"));
+		Host.Prefab("Prefabs/truck_2", Scenes.Go("truck_2"));
 		Host.scenes["select_truck"] = () => {
-			var c = Go("TrucksContainer", null, typeof(TruckContainer)).GetComponent<TruckContainer>();
-			Go("TruckStats", null, typeof(GUITexture));
-			var s = Go("List", null, typeof(ScrollTrucks)).GetComponent<ScrollTrucks>();
+			var c = Scenes.Go("TrucksContainer", null, typeof(TruckContainer)).GetComponent<TruckContainer>();
+			Scenes.Go("TruckStats", null, typeof(GUITexture));
+			var s = Scenes.Go("List", null, typeof(ScrollTrucks)).GetComponent<ScrollTrucks>();
 			s.receptorMensaje = c.gameObject;
 			s.listaBotones = new[] { T("truck_1"), T("truck_2") };
-			var b = B("BuySelect", null, .8f, .1f, typeof(BuyAndSelectButton)).GetComponent<BuyAndSelectButton>();
+			var b = Scenes.Button("BuySelect", null, .8f, .1f, typeof(BuyAndSelectButton)).GetComponent<BuyAndSelectButton>();
 			b.truckContainer = c; b.selectTexture = T("Select"); b.buyTexture = T("Buy");
-			b.unibillComprar = Go("Store", null, typeof(UnibillComprar)).GetComponent<UnibillComprar>();
-			var t = B("Truck2", null, .1f, .3f, typeof(BotonSeleccionCamion)).GetComponent<BotonSeleccionCamion>();
+			b.unibillComprar = Scenes.Go("Store", null, typeof(UnibillComprar)).GetComponent<UnibillComprar>();
+			var t = Scenes.Button("Truck2", null, .1f, .3f, typeof(BotonSeleccionCamion)).GetComponent<BotonSeleccionCamion>();
 			t.camionPrefab = (GameObject) Resources.Load("Prefabs/truck_2"); t.camionStats = T("Stats_2");
 		};
 	}
 
 	static void Unlock() {
-		B("Unlock", null, .85f, .3f, typeof(BotonDesbloquearNiveles)).GetComponent<BotonDesbloquearNiveles>().unibillComprar
-			= Go("Store", null, typeof(UnibillComprar)).GetComponent<UnibillComprar>();
+		Scenes.Button("Unlock", null, .85f, .3f, typeof(BotonDesbloquearNiveles)).GetComponent<BotonDesbloquearNiveles>().unibillComprar
+			= Scenes.Go("Store", null, typeof(UnibillComprar)).GetComponent<UnibillComprar>();
 		Host.Frame();
 	}
 
 	static void PauseMenu() {
-		GameObject p = Go("Pause", null, typeof(d)), b = p.GetComponent<d>().buttons = Go("PauseButtons", p);
+		GameObject p = Scenes.Go("Pause", null, typeof(d)), b = p.GetComponent<d>().buttons = Scenes.Go("PauseButtons", p);
 		string[] n = { "MainMenu", "ResumeGame", "ExitGame" };
-		for (int i = 0; i < 3; i++) B(n[i], b, .3f + .2f * i, .75f, typeof(PauseButtons)).GetComponent<PauseButtons>().buttons = b;
+		for (int i = 0; i < 3; i++) Scenes.Button(n[i], b, .3f + .2f * i, .75f, typeof(PauseButtons)).GetComponent<PauseButtons>().buttons = b;
 		b.SetActive(false);
 		Host.Frame();
 	}
@@ -65,7 +63,7 @@ public class MenuTests : GameTest {
 	[Fact]
 	public void Splash() {
 		Host.scenes["splashscreen"] = () => {
-			var s = Go("Splash", null, typeof(SceneLoad)).GetComponent<SceneLoad>();
+			var s = Scenes.Go("Splash", null, typeof(SceneLoad)).GetComponent<SceneLoad>();
 			s.time = 3; s.sceneName = "main_menu";
 		};
 		Host.Load("splashscreen");
@@ -111,7 +109,7 @@ public class MenuTests : GameTest {
 		Assert.Equal("level_1", Scene);
 		Application.platform = RuntimePlatform.WP8Player;
 		Action build = Host.scenes["loading"];
-		Host.scenes["loading"] = () => { build(); Go("Ad", null, typeof(ManejadorW8P)); };
+		Host.scenes["loading"] = () => { build(); Scenes.Go("Ad", null, typeof(ManejadorW8P)); };
 		Host.Load("loading"); Host.Run(1);
 		Assert.Equal("loading", Scene);
 		Assert.True(PhoneAdControl.visible);
@@ -126,7 +124,7 @@ public class MenuTests : GameTest {
 	[Fact]
 	public void ResultButtons() {
 		int built = 0;
-		Action<string, float, Boton> r = (n, x, b) => B(n, null, x, .3f, typeof(BotonesResultado)).GetComponent<BotonesResultado>().tipoBoton = b;
+		Action<string, float, Boton> r = (n, x, b) => Scenes.Button(n, null, x, .3f, typeof(BotonesResultado)).GetComponent<BotonesResultado>().tipoBoton = b;
 		Host.scenes["level_7"] = Host.scenes["level_25"] = () => {
 			built++; r("Menu", .2f, Boton.menu); r("Replay", .5f, Boton.repetir); r("Next", .8f, Boton.siguiente);
 		};
@@ -165,7 +163,7 @@ public class MenuTests : GameTest {
 	[Fact]
 	public void TruckChoice() {
 		Shop(); Host.Load("main_menu");
-		B("ChangeTruck", null, .85f, .05f, typeof(ChangeTruckButton));
+		Scenes.Button("ChangeTruck", null, .85f, .05f, typeof(ChangeTruckButton));
 		Host.Frame(); Press("ChangeTruck");
 		Assert.Equal("select_truck", Scene);
 		Host.Frame();
@@ -209,9 +207,9 @@ public class MenuTests : GameTest {
 
 	[Fact]
 	public void RepairKits() {
-		var k = Go("Kits", null, typeof(GUIText), typeof(RepairmentKit_Cowntdown)).GetComponent<RepairmentKit_Cowntdown>();
+		var k = Scenes.Go("Kits", null, typeof(GUIText), typeof(RepairmentKit_Cowntdown)).GetComponent<RepairmentKit_Cowntdown>();
 		k.time = 2;
-		GUIText count = k.repairmentText = Go("KitCount", null, typeof(GUIText)).guiText;
+		GUIText count = k.repairmentText = Scenes.Go("KitCount", null, typeof(GUIText)).guiText;
 		Host.Frame();
 		Assert.Equal("0/3", count.text);
 		Assert.Equal("(Next repairment kit in 1 seconds)", k.guiText.text);
@@ -230,7 +228,7 @@ public class MenuTests : GameTest {
 	[Fact]
 	public void MusicInMenu() {
 		Host.Load("main_menu");
-		AudioSource m = Go("Music", null, typeof(AudioSource), typeof(Music)).audio;
+		AudioSource m = Scenes.Go("Music", null, typeof(AudioSource), typeof(Music)).audio;
 		Host.Frame();
 		Assert.True(m.isPlaying);
 		Click("SelectStage_1"); Press("Level1"); Host.Frame();
@@ -258,7 +256,7 @@ public class MenuTests : GameTest {
 	[Fact]
 	public void PausedButtonsIgnoreInput() {
 		Host.Load("main_menu"); Unlock();
-		B("ChangeTruck", null, .85f, .05f, typeof(ChangeTruckButton));
+		Scenes.Button("ChangeTruck", null, .85f, .05f, typeof(ChangeTruckButton));
 		PauseMenu();
 		Key(KeyCode.P);
 		Click("SelectStage_1"); Press("ChangeTruck"); Press("Unlock"); Host.Frame();
