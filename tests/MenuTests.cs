@@ -197,12 +197,16 @@ public class MenuTests : GameTest {
 		Press("BuySelect");
 		Assert.Equal("truck_2", PlayerPrefs.GetString("pickedTruck"));
 		Assert.Equal("main_menu", Scene);
+		Click("SelectStage_3"); Click("PrevStage");
 		Unlock(); Press("Unlock");
 		Assert.Equal("unlocklevels", Unibiller.pending.Id);
-		Unibiller.CompletePurchase();
+		Unibiller.CompletePurchase(); Host.Frame();
 		Assert.Equal(25, PlayerPrefs.GetInt("unlockedLevels"));
 		Click("SelectStage_3");
 		Assert.Equal("BotonLevel25", Tex("Level25"));
+		Press("Level25");
+		Assert.Equal("loading", Scene);
+		Assert.Equal("level_25", GameManager.levelToLoad);
 	}
 
 	[Fact]

@@ -13,7 +13,7 @@ public class UnibillComprar : MonoBehaviour {
 		Unibiller.initiatePurchase(Unibiller.GetPurchasableItemById(id));
 	}
 	
-	//Compra completada: "truck_N" queda comprado, "unlocklevels" abre todos los niveles
+	//Compra completada: "truck_N" queda comprado, "unlocklevels" abre todos los niveles y recarga la escena para que los botones lo lean
 	static void Comprado (PurchasableItem item) {
 		if(item.Id.StartsWith("truck_"))
 			PlayerPrefs.SetString("Purchased_Truck_" + item.Id.Split('_')[1], "yes");
@@ -22,6 +22,7 @@ public class UnibillComprar : MonoBehaviour {
 			for(int i = 0; i < GameManager.totalLevels; i++)
 				GameManager.levels[i] = "unlocked";
 			PlayerPrefs.SetInt("unlockedLevels", GameManager.totalLevels);
+			Application.LoadLevel(Application.loadedLevelName);
 		}
 		PlayerPrefs.Save();
 	}
