@@ -70,6 +70,7 @@ public class LevelTests : GameTest {
 	[Fact] // job 7
 	public void PedalsWheelAndLeverDrive() {
 		var t = Play();
+		Assert.Equal(50, t.MiddleLeftWheel.brakeTorque);
 		Rigidbody rb = t.GetComponent<Rigidbody>();
 		float torque = 230 / 4.31f;
 		Input.KeyDown(KeyCode.W);
@@ -97,6 +98,8 @@ public class LevelTests : GameTest {
 		Assert.Equal(18, t.FrontRightWheel.steerAngle, 1);
 		Assert.Equal("difuseMaterial", Mat("StopLight_2"));
 		Input.MouseUp();
+		Host.Run(0.04f);
+		Assert.Equal(17.3, t.FrontLeftWheel.steerAngle, 1);
 		Application.platform = RuntimePlatform.Android;
 		Input.touches = new[] { new Touch { position = new Vector2(440, 48) } };
 		Host.Run(0.04f);

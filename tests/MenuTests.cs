@@ -83,6 +83,13 @@ public class MenuTests : GameTest {
 		Click("PrevStage");
 		Assert.Null(Find("Stage_2"));
 		Assert.NotNull(Find("Stages/SelectStage_3"));
+		Application.platform = RuntimePlatform.Android;
+		Rect r = Find("SelectStage_1").guiTexture.GetScreenRect();
+		Input.touches = new[] { new Touch { position = new Vector2(r.x + 1, r.y + 1), phase = TouchPhase.Stationary } };
+		Host.Frame();
+		Assert.Null(Find("Stage_1"));
+		Input.touches[0].phase = TouchPhase.Began; Host.Frame();
+		Assert.NotNull(Find("Stage_1"));
 	}
 
 	[Fact]
@@ -183,6 +190,10 @@ public class MenuTests : GameTest {
 		Assert.Equal("main_menu", Scene);
 		Assert.Equal("truck_1", PlayerPrefs.GetString("pickedTruck"));
 		Assert.Equal("trailer_1", PlayerPrefs.GetString("pickedTrailer"));
+		var v = Scenes.Go("V", null, typeof(ScrollTrucks)).GetComponent<ScrollTrucks>();
+		v.modo = Modos.Vertical; v.listaBotones = new Texture2D[0];
+		Host.Frame();
+		Assert.Equal(320 - 40, v.largoVisible);
 	}
 
 	[Fact]

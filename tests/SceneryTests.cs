@@ -130,14 +130,24 @@ public class SceneryTests : GameTest {
 		Assert.Equal(1, Time.timeScale);
 		Tap(B("Lift", .1f, .1f, typeof(AppLiftAdvertiseButton)));
 		Assert.StartsWith("http://hitfox.go2cloud.org/", Application.openedURL);
+		Application.openedURL = null;
+		Rect r = Find("Lift").guiTexture.GetScreenRect();
+		Input.MouseDown(r.x + 1, r.y + 1); Host.Frame();
+		Application.openedURL = null; Host.Frame(); Input.MouseUp();
+		Application.platform = RuntimePlatform.Android;
+		Input.touches = new[] { new Touch { position = new Vector2(r.x + 1, r.y + 1), phase = TouchPhase.Stationary } };
+		Host.Frame();
+		Assert.Null(Application.openedURL);
 	}
 
 	[Theory]
 	[InlineData("fija@img@u", true)]
 	[InlineData("unityads", false)]
 	[InlineData(null, false)]
-	public void AdsByAnswerOnLevelLoads3And5(string answer, bool fija) {
+	[InlineData("fija@img@u", false, false)] // the image not loaded: Unity Ads alone
+	public void AdsByAnswerOnLevelLoads3And5(string answer, bool fija, bool image = true) {
 		AdManager a = Ads(answer);
+		a.hayAd &= image;
 		for (int i = 1; i <= 5; i++) {
 			Lv(1);
 			bool on = i % 2 == 1 && i > 1;

@@ -97,15 +97,15 @@ public class CamionManejo : MonoBehaviour {
 		this.audio.pitch=vol;
 		this.LucesStop();
 		
+		MiddleLeftWheel.brakeTorque = BrakeTorque * pedalFreno.brake;
+		MiddleRightWheel.brakeTorque = BrakeTorque * pedalFreno.brake;
+		
 		if(pedalAcelerador.forward==0&&pedalFreno.brake==0){
 			MiddleLeftWheel.brakeTorque = 50;
 			MiddleRightWheel.brakeTorque = 50;
 		}
 		
 		this.PalancaCambios();
-		
-		MiddleLeftWheel.brakeTorque = BrakeTorque * pedalFreno.brake;
-		MiddleRightWheel.brakeTorque = BrakeTorque * pedalFreno.brake;
 		
 		FrontLeftWheel.steerAngle = -volante.angle/5;
 		FrontRightWheel.steerAngle= -volante.angle/5;

@@ -9,7 +9,7 @@ using System.Linq;
 namespace UnityEngine {
 
 public enum KeyCode { E, P, Q, S, W, Escape, Joystick1Button15 }
-public enum TouchPhase { Began, Ended }
+public enum TouchPhase { Began, Stationary, Ended }
 public enum RuntimePlatform { WindowsPlayer, Android, IPhonePlayer, WP8Player }
 
 public struct Touch {

@@ -20,7 +20,7 @@ public class ButtonStages : MonoBehaviour {
 		if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.WP8Player) {
 			foreach (Touch touch in Input.touches)
 			{ 	
-				if (guiTexture.HitTest(touch.position))
+				if (guiTexture.HitTest(touch.position) && touch.phase == TouchPhase.Began)
 				{ 
 					if(transform.name == "PrevStage"){
 						gameManager.Back();

@@ -31,7 +31,8 @@ public class SteeringWheel : MonoBehaviour {
 				if (rotableGUIScript.trabado == "izquierda")
 						angle = Mathf.Lerp(180, 0, 2 * Time.deltaTime);
 		
-		angle = 170 * Input.GetAxis("Horizontal"); // Keyboard, joystick or XBox360 input. 
+		if (Input.GetAxis("Horizontal") != 0)
+			angle = 170 * Input.GetAxis("Horizontal"); // Keyboard, joystick or XBox360 input. 
 		
 		//--------------------------------------------------------------
 		if(Application.platform != RuntimePlatform.Android && Application.platform != RuntimePlatform.IPhonePlayer && Application.platform != RuntimePlatform.WP8Player) {

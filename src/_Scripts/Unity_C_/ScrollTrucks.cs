@@ -32,7 +32,7 @@ public class ScrollTrucks : MonoBehaviour {
 	 void Update () {
 		
 		tamanioBoton = new Vector2 (Screen.height * 0.15f, Screen.height * 0.15f);
-		largoVisible = Screen.width - 40;
+		largoVisible = (modo == Modos.Vertical ? Screen.height : Screen.width) - 40;
 		posY = (int) (Screen.height * 0.10f);
 
 		if (Input.GetMouseButtonDown (0)) MouseDown(); //Si se aprieta el botón del mouse.

@@ -112,7 +112,7 @@ public class AdManager : MonoBehaviour
         {
           this.unityAdsTest.MostrarPublicidad();
         }
-        if(this.tipoPublicidad == "fija")
+        else if(this.tipoPublicidad == "fija")
         {
           this.volante = (RotableGui) GameObject.Find("Volante").GetComponent(typeof(RotableGui));
           this.ShowAd();

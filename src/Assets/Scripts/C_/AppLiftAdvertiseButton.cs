@@ -15,7 +15,7 @@ public class AppLiftAdvertiseButton : MonoBehaviour
     {
       foreach (Touch touch in Input.touches)
       {
-        if(this.guiTexture.HitTest(touch.position))
+        if(this.guiTexture.HitTest(touch.position) && touch.phase == TouchPhase.Began)
         {
           Application.OpenURL("http://hitfox.go2cloud.org/aff_c?offer_id=OFFER_ID&aff_id=AFFILIATE_ID");
         }
@@ -23,7 +23,7 @@ public class AppLiftAdvertiseButton : MonoBehaviour
     }
     else
     {
-      if((Input.GetMouseButton(0) && this.guiTexture.HitTest(Input.mousePosition)))
+      if((Input.GetMouseButtonDown(0) && this.guiTexture.HitTest(Input.mousePosition)))
       {
         Application.OpenURL("http://hitfox.go2cloud.org/aff_c?offer_id=OFFER_ID&aff_id=AFFILIATE_ID");
       }
