@@ -130,7 +130,6 @@ public class SceneryTests : GameTest {
 		Assert.Equal(1, Time.timeScale);
 		Tap(B("Lift", .1f, .1f, typeof(AppLiftAdvertiseButton)));
 		Assert.StartsWith("http://hitfox.go2cloud.org/", Application.openedURL);
-		Application.openedURL = null;
 		Rect r = Find("Lift").guiTexture.GetScreenRect();
 		Input.MouseDown(r.x + 1, r.y + 1); Host.Frame();
 		Application.openedURL = null; Host.Frame(); Input.MouseUp();
