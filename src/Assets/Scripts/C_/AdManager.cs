@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class AdManager : MonoBehaviour
@@ -47,7 +46,7 @@ public class AdManager : MonoBehaviour
   public virtual IEnumerator DownloadAdvs()
   {
     this.hayAd = false;
-    this.list_url = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("http://www.adserver.example/games/ptdeluxe/adv/index.php?game_id=", this.gameId), "&platform="), this.platform), "&get_ad=y");
+    this.list_url = "http://www.adserver.example/games/ptdeluxe/adv/index.php?game_id=" + this.gameId + "&platform=" + this.platform + "&get_ad=y";
     WWW download = new WWW(this.list_url);
     yield return download;
     if((download.isDone && download.text != string.Empty))

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 [Serializable]
@@ -72,14 +71,14 @@ public class LevelManager : MonoBehaviour
     if(GameObject.Find("SpawnPoint"))
     {
       this.spawnPoint = GameObject.Find("SpawnPoint").transform;
-      GameObject myTruck = Instantiate(Resources.Load(RuntimeServices.op_Addition("Prefabs/", PlayerPrefs.GetString("pickedTruck"))), this.spawnPoint.position, this.spawnPoint.rotation) as GameObject;
+      GameObject myTruck = Instantiate(Resources.Load("Prefabs/" + PlayerPrefs.GetString("pickedTruck")), this.spawnPoint.position, this.spawnPoint.rotation) as GameObject;
       this.camionManejo = myTruck.GetComponent("CamionManejo") as CamionManejo;
       myTruck.name = "Truck";
     }
     if(GameObject.Find("SpawnTrailer"))
     {
       this.spawnTrailer = GameObject.Find("SpawnTrailer").transform;
-      GameObject myTrailer = Instantiate(Resources.Load(RuntimeServices.op_Addition("Prefabs/", PlayerPrefs.GetString("pickedTrailer"))), this.spawnTrailer.position, this.spawnTrailer.rotation) as GameObject;
+      GameObject myTrailer = Instantiate(Resources.Load("Prefabs/" + PlayerPrefs.GetString("pickedTrailer")), this.spawnTrailer.position, this.spawnTrailer.rotation) as GameObject;
       myTrailer.name = "Trailer";
     }
     this.GUITask = (GUIText) GameObject.Find("GUITask").GetComponent(typeof(GUIText));
@@ -162,7 +161,7 @@ public class LevelManager : MonoBehaviour
       string newstars = string.Empty;
       for(int i = 0; i < arraystars.Length - 1; ++i)
       {
-        newstars = RuntimeServices.op_Addition(newstars, RuntimeServices.op_Addition(arraystars[i], ";"));
+        newstars = newstars + arraystars[i] + ";";
       }
       PlayerPrefs.SetString("levelStars", newstars);
       PlayerPrefs.Save();
@@ -196,7 +195,7 @@ public class LevelManager : MonoBehaviour
     Vector3 taskPosition = this.GUITask.gameObject.transform.position;
     taskPosition.z = 10;
     this.GUITask.gameObject.transform.position = taskPosition;
-    this.GUITaskShadow.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=black>", this.GUITask.text), "</color>");
+    this.GUITaskShadow.text = "<color=black>" + this.GUITask.text + "</color>";
   }
   
   public virtual void GameOver(string reason)
