@@ -68,7 +68,7 @@ public class AdManager : MonoBehaviour
           yield return imgDownload;
           if(imgDownload.isDone)
           {
-            this.guiTexture.texture = ((Texture2D) imgDownload.texture);
+            this.guiTexture.texture = imgDownload.texture;
             this.link = gameLink;
             this.hayAd = true;
           }
@@ -80,20 +80,20 @@ public class AdManager : MonoBehaviour
   public virtual void ShowAd()
   {
     this.guiTexture.enabled = true;
-    AudioListener.volume = (float) 0;
+    AudioListener.volume = 0;
     this.skipButton.SetActive(true);
     this.volante.enabled = false;
     d.pause = true;
-    Time.timeScale = (float) 0;
+    Time.timeScale = 0;
   }
   
   public virtual void HideAd()
   {
     this.guiTexture.enabled = false;
-    AudioListener.volume = (float) 1;
+    AudioListener.volume = 1;
     this.skipButton.SetActive(false);
     d.pause = false;
-    Time.timeScale = (float) 1;
+    Time.timeScale = 1;
     if(this.volante)
     {
       this.volante.enabled = true;
@@ -115,7 +115,7 @@ public class AdManager : MonoBehaviour
         {
           this.volante = (RotableGui) GameObject.Find("Volante").GetComponent(typeof(RotableGui));
           this.ShowAd();
-          Time.timeScale = (float) 0;
+          Time.timeScale = 0;
         }
         this.contador = 1;
       }
@@ -130,11 +130,11 @@ public class AdManager : MonoBehaviour
   {
     if(d.pause)
     {
-      Time.timeScale = (float) 0;
+      Time.timeScale = 0;
     }
     else
     {
-      Time.timeScale = (float) 1;
+      Time.timeScale = 1;
     }
     if(!this.guiTexture.enabled)
     {

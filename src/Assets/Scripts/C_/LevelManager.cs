@@ -103,7 +103,7 @@ public class LevelManager : MonoBehaviour
         RenderSettings.skybox = Resources.Load("SkyBoxCiudad") as Material;
       }
     }
-    this.InvokeRepeating("Clock", (float) 1, (float) 1);
+    this.InvokeRepeating("Clock", 1, 1);
     gameEnded = false;
     this.GUITask.fontSize = Screen.width * 10 / 480;
     this.GUITaskShadow.fontSize = this.GUITask.fontSize;
@@ -221,7 +221,7 @@ public class LevelManager : MonoBehaviour
   
   public virtual void StartClock()
   {
-    this.InvokeRepeating("Clock", (float) 1, (float) 1);
+    this.InvokeRepeating("Clock", 1, 1);
   }
   
   public virtual void StopClock()

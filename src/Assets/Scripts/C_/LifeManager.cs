@@ -29,25 +29,25 @@ public class LifeManager : MonoBehaviour
   {
     if(this.vidas == 0)
     {
-      this.guiTexture.texture = ((Texture2D) this.c0);
+      this.guiTexture.texture = this.c0;
     }
     else
     {
       if(this.vidas == 1)
       {
-        this.guiTexture.texture = ((Texture2D) this.c1);
+        this.guiTexture.texture = this.c1;
       }
       else
       {
         if(this.vidas == 2)
         {
-          this.guiTexture.texture = ((Texture2D) this.c2);
+          this.guiTexture.texture = this.c2;
         }
         else
         {
           if(this.vidas == 3)
           {
-            this.guiTexture.texture = ((Texture2D) this.c3);
+            this.guiTexture.texture = this.c3;
           }
         }
       }

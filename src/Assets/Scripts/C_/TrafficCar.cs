@@ -34,12 +34,12 @@ public class TrafficCar : MonoBehaviour
   public virtual void Update()
   {
     // rotate wheels
-    this.wheel_1.Rotate(-55 * this.currentSpeed * Time.deltaTime, (float) 0, (float) 0);
-    this.wheel_2.Rotate(-55 * this.currentSpeed * Time.deltaTime, (float) 0, (float) 0);
-    this.wheel_3.Rotate(-55 * this.currentSpeed * Time.deltaTime, (float) 0, (float) 0);
-    this.wheel_4.Rotate(-55 * this.currentSpeed * Time.deltaTime, (float) 0, (float) 0);
+    this.wheel_1.Rotate(-55 * this.currentSpeed * Time.deltaTime, 0, 0);
+    this.wheel_2.Rotate(-55 * this.currentSpeed * Time.deltaTime, 0, 0);
+    this.wheel_3.Rotate(-55 * this.currentSpeed * Time.deltaTime, 0, 0);
+    this.wheel_4.Rotate(-55 * this.currentSpeed * Time.deltaTime, 0, 0);
     // move forward
-    this.transform.Translate((float) 0, (float) 0, -this.currentSpeed * Time.deltaTime);
+    this.transform.Translate(0, 0, -this.currentSpeed * Time.deltaTime);
     if(this.live)
     {
       this.CheckTraffic();
@@ -59,7 +59,7 @@ public class TrafficCar : MonoBehaviour
     // DEBUG
     Debug.DrawRay(myRay, myRayDirection * 40, Color.yellow);
     // raycast central
-    if(Physics.Raycast(myRay, myRayDirection, out myHit, (float) 40))
+    if(Physics.Raycast(myRay, myRayDirection, out myHit, 40))
     {
       if(myHit.transform.tag == "BordeEscenario" && !(myHit.distance >= 5))
       {
@@ -69,18 +69,18 @@ public class TrafficCar : MonoBehaviour
       {
         if(!(myHit.distance >= 20))
         {
-          this.currentSpeed = Mathf.SmoothDamp(this.currentSpeed, (float) 0, ref this.velocity, this.smooth);
+          this.currentSpeed = Mathf.SmoothDamp(this.currentSpeed, 0, ref this.velocity, this.smooth);
         }
         if(!(myHit.distance >= 10))
         {
-          this.currentSpeed = (float) 0;
+          this.currentSpeed = 0;
         }
         return;
       }
     }
     else
     {
-      this.currentSpeed = Mathf.SmoothDamp(this.currentSpeed, (float) this.initSpeed, ref this.velocity, this.smooth);
+      this.currentSpeed = Mathf.SmoothDamp(this.currentSpeed, this.initSpeed, ref this.velocity, this.smooth);
     }
     // mover a un lado para raycast
     if(plano == "horizontal")
@@ -93,7 +93,7 @@ public class TrafficCar : MonoBehaviour
     }
     // DEBUG
     Debug.DrawRay(myRay, myRayDirection * 40, Color.green);
-    if(Physics.Raycast(myRay, myRayDirection, out myHit, (float) 40))
+    if(Physics.Raycast(myRay, myRayDirection, out myHit, 40))
     {
       if(myHit.transform.tag == "BordeEscenario" && !(myHit.distance >= 5))
       {
@@ -103,18 +103,18 @@ public class TrafficCar : MonoBehaviour
       {
         if(!(myHit.distance >= 20))
         {
-          this.currentSpeed = Mathf.SmoothDamp(this.currentSpeed, (float) 0, ref this.velocity, this.smooth);
+          this.currentSpeed = Mathf.SmoothDamp(this.currentSpeed, 0, ref this.velocity, this.smooth);
         }
         if(!(myHit.distance >= 10))
         {
-          this.currentSpeed = (float) 0;
+          this.currentSpeed = 0;
         }
         return;
       }
     }
     else
     {
-      this.currentSpeed = Mathf.SmoothDamp(this.currentSpeed, (float) this.initSpeed, ref this.velocity, this.smooth);
+      this.currentSpeed = Mathf.SmoothDamp(this.currentSpeed, this.initSpeed, ref this.velocity, this.smooth);
     }
     // mover a otro lado para raycast
     if(plano == "horizontal")
@@ -127,7 +127,7 @@ public class TrafficCar : MonoBehaviour
     }
     // DEBUG
     Debug.DrawRay(myRay, myRayDirection * 40, Color.red);
-    if(Physics.Raycast(myRay, myRayDirection, out myHit, (float) 40))
+    if(Physics.Raycast(myRay, myRayDirection, out myHit, 40))
     {
       if(myHit.transform.tag == "BordeEscenario" && !(myHit.distance >= 5))
       {
@@ -137,18 +137,18 @@ public class TrafficCar : MonoBehaviour
       {
         if(!(myHit.distance >= 20))
         {
-          this.currentSpeed = Mathf.SmoothDamp(this.currentSpeed, (float) 0, ref this.velocity, this.smooth);
+          this.currentSpeed = Mathf.SmoothDamp(this.currentSpeed, 0, ref this.velocity, this.smooth);
         }
         if(!(myHit.distance >= 10))
         {
-          this.currentSpeed = (float) 0;
+          this.currentSpeed = 0;
         }
         return;
       }
     }
     else
     {
-      this.currentSpeed = Mathf.SmoothDamp(this.currentSpeed, (float) this.initSpeed, ref this.velocity, this.smooth);
+      this.currentSpeed = Mathf.SmoothDamp(this.currentSpeed, this.initSpeed, ref this.velocity, this.smooth);
     }
   }
 

@@ -6,7 +6,7 @@ public class TrafficControl : MonoBehaviour
 {
   public virtual void Start()
   {
-    this.InvokeRepeating("SpawnCar", (float) 2, (float) this.timeRespawn);
+    this.InvokeRepeating("SpawnCar", 2, this.timeRespawn);
   }
   
   public int timeRespawn;
@@ -17,8 +17,8 @@ public class TrafficControl : MonoBehaviour
 
   public virtual void SpawnCar()
   {
-    Transform sp = this.sPoints[UnityEngine.Random.Range((int) 0, this.sPoints.Length)];
-    GameObject car = this.cars[UnityEngine.Random.Range((int) 0, this.cars.Length)];
+    Transform sp = this.sPoints[UnityEngine.Random.Range(0, this.sPoints.Length)];
+    GameObject car = this.cars[UnityEngine.Random.Range(0, this.cars.Length)];
     GameObject clone = ((GameObject) Instantiate(car, sp.position, sp.rotation));
     if(sp.name == "vertical")
     {
