@@ -19,13 +19,11 @@ public class BotonEngancharDesenganchar : MonoBehaviour {
 	}
 	
 	public void Update () {
-	    bool value=true;
-	    
 	    if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.WP8Player) {
             foreach (Touch touch in Input.touches) {
                 if(guiTexture.HitTest(touch.position) && touch.phase == TouchPhase.Began) {
             		
-            		if(engancheAcopladoScript.enganchado == value){
+            		if(engancheAcopladoScript.enganchado){
                         truckScript.AttachedTrailer=false;
             			engancheAcopladoScript.Desenganchar();
                         NearCamera();
@@ -41,7 +39,7 @@ public class BotonEngancharDesenganchar : MonoBehaviour {
         else{
             //Pc input
             if (Input.GetMouseButtonDown (0) && guiTexture.HitTest(Input.mousePosition)) {
-               if (engancheAcopladoScript.enganchado == value){
+               if (engancheAcopladoScript.enganchado){
                         truckScript.AttachedTrailer=false;
                         engancheAcopladoScript.Desenganchar();
                         NearCamera();

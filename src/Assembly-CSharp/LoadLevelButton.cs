@@ -49,8 +49,7 @@ public class LoadLevelButton : MonoBehaviour {
     }
     
     public void CargarNivel(string levelToLoad){
-        string level="level_"+levelToLoad;
-        GameManager.levelToLoad=level;
+        GameManager.levelToLoad="level_"+levelToLoad;
         Application.LoadLevel("loading");
     }
 	

@@ -20,9 +20,8 @@ public class CameraControl : MonoBehaviour {
 		if (d.pause)
 			return;
 		
-		float alfa = 0.2f;
 		Color color = guiTexture.color;
-		color.a = alfa;
+		color.a = 0.2f;
 		guiTexture.color = color;
 		
 		if(Application.platform==RuntimePlatform.IPhonePlayer || Application.platform==RuntimePlatform.Android || Application.platform==RuntimePlatform.WP8Player){
@@ -31,9 +30,8 @@ public class CameraControl : MonoBehaviour {
 			{
 				if (guiTexture.HitTest(touch.position))
 				{
-					float alfa2 = 0.35f;
 					Color color2 = guiTexture.color;
-					color2.a = alfa2;
+					color2.a = 0.35f;
 					guiTexture.color = color2;
 					
 					if(cameraChange.currentCamera == Cameras.normal){
@@ -54,9 +52,8 @@ public class CameraControl : MonoBehaviour {
 		else{
 		
 			if(Input.GetMouseButton(0)&&guiTexture.HitTest(Input.mousePosition)){
-					float alfa2 = 0.35f;
 					Color color2 = guiTexture.color;
-					color2.a = alfa2;
+					color2.a = 0.35f;
 					guiTexture.color = color2;
 					
 					if(cameraChange.currentCamera == Cameras.normal){

@@ -16,17 +16,15 @@ public class PedalAcelerador : MonoBehaviour {
 		
 		forward = 0;
 		
-		float alfa = 0.2f;
 		Color color = guiTexture.color;
-		color.a = alfa;
+		color.a = 0.2f;
 		guiTexture.color = color;
 		
 		if(Input.GetAxis("Vertical") < 0){
 			print("Menor");
 			
-			float alfa2 = 0.35f;
 			Color color2 = guiTexture.color;
-			color2.a = alfa2;
+			color2.a = 0.35f;
 			guiTexture.color = color2;
 			
 			forward = 1;
@@ -37,9 +35,8 @@ public class PedalAcelerador : MonoBehaviour {
 			{
 				if (guiTexture.HitTest(touch.position))
 				{
-					float alfa2 = 0.35f;
 					Color color2 = guiTexture.color;
-					color2.a = alfa2;
+					color2.a = 0.35f;
 					guiTexture.color = color2;
 					
 					forward = 1;
@@ -50,18 +47,16 @@ public class PedalAcelerador : MonoBehaviour {
 		else{
 		
 			if(Input.GetMouseButton(0)&&guiTexture.HitTest(Input.mousePosition)){
-					float alfa2 = 0.35f;
 					Color color2 = guiTexture.color;
-					color2.a = alfa2;
+					color2.a = 0.35f;
 					guiTexture.color = color2;
 					
 					forward = 1;
 			}
 			
 			if(Input.GetKey(KeyCode.W)){
-				float alfa2 = 0.35f;
 				Color color2 = guiTexture.color;
-				color2.a = alfa2;
+				color2.a = 0.35f;
 				guiTexture.color = color2;		
 				forward = 1;	
 			}

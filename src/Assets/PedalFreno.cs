@@ -16,15 +16,13 @@ public class PedalFreno : MonoBehaviour {
 		
 		brake = 0;
 		
-		float alfa = 0.2f;
 		Color color = guiTexture.color;
-		color.a = alfa;
+		color.a = 0.2f;
 		guiTexture.color = color;
 		
 		if(Input.GetAxis("Vertical") > 0){
-			float alfa2 = 0.35f;
 			Color color2 = guiTexture.color;
-			color2.a = alfa2;
+			color2.a = 0.35f;
 			guiTexture.color = color2;
 	
 			brake = 1;
@@ -35,9 +33,8 @@ public class PedalFreno : MonoBehaviour {
 			{
 				if (guiTexture.HitTest(touch.position))
 				{
-					float alfa2 = 0.35f;
 					Color color2 = guiTexture.color;
-					color2.a = alfa2;
+					color2.a = 0.35f;
 					guiTexture.color = color2;
 					
 					brake = 1;
@@ -48,18 +45,16 @@ public class PedalFreno : MonoBehaviour {
 		else{
 		
 			if(Input.GetMouseButton(0)&&guiTexture.HitTest(Input.mousePosition)){
-					float alfa2 = 0.35f;
 					Color color2 = guiTexture.color;
-					color2.a = alfa2;
+					color2.a = 0.35f;
 					guiTexture.color = color2;
 					
 					brake = 1;
 			}
 			
 			if(Input.GetKey(KeyCode.S)){
-				float alfa2 = 0.35f;
 				Color color2 = guiTexture.color;
-				color2.a = alfa2;
+				color2.a = 0.35f;
 				guiTexture.color = color2;		
 				brake = 1;	
 			}

@@ -21,18 +21,16 @@ public class CameraChangeButton : MonoBehaviour {
 	
 	public void Update () {
 		if (d.pause) return;		
-		float oriAlpha = 0.2f;
 		Color oriColor = guiTexture.color;
-		oriColor.a = oriAlpha;
+		oriColor.a = 0.2f;
 		guiTexture.color = oriColor;
 
 		if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.WP8Player) {
 				for(var i=0; i < Input.touches.Length; i++) {
 					if (guiTexture.HitTest(Input.touches[i].position) && Input.touches[i].phase == TouchPhase.Began)
 			   {
-				   float alpha = 0.35f;
 				   Color color = guiTexture.color;
-				   color.a = alpha;					
+				   color.a = 0.35f;					
 				   guiTexture.color = color;
 				   if (currentCamera == Cameras.extra)
 					   SetCameraTop ();
@@ -51,9 +49,8 @@ public class CameraChangeButton : MonoBehaviour {
 		   	} 
 		}else {	
 				if (Input.GetMouseButtonDown(0) && guiTexture.HitTest(Input.mousePosition)) {
-					float alpha = 0.35f;
 					Color color = guiTexture.color;
-					color.a = alpha;
+					color.a = 0.35f;
 					guiTexture.color = color;
 				if (currentCamera == Cameras.extra)
 					SetCameraTop();

@@ -56,7 +56,6 @@ public class BotonSeleccionCamion : MonoBehaviour {
 		currentTruck = (GameObject)Instantiate(camionPrefab, truckContainer.transform.position, truckContainer.transform.rotation);
 		currentTruck.transform.parent = truckContainer.transform;
 		Vector3 r = currentTruck.transform.localPosition;
-		currentTruck.transform.localPosition = r;
 		r.z = currentTruck.transform.localPosition.z + 2;
 		currentTruck.transform.localPosition = r;
 		statsContainer.texture = camionStats;

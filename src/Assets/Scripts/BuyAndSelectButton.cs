@@ -48,7 +48,7 @@ public class BuyAndSelectButton : MonoBehaviour {
 	
 	 void Select () {
 		
-		string s = truckContainer.currentTruck.name.Split("("[0])[0]; //Si el nombre es 'truck_1(Clone)', se queda con lo que esta antes del (  'truck_1(Clone)' >> 'truck_1' 
+		string s = truckContainer.currentTruck.name.Split('(')[0]; //Si el nombre es 'truck_1(Clone)', se queda con lo que esta antes del (  'truck_1(Clone)' >> 'truck_1' 
 		PlayerPrefs.SetString("pickedTruck", s);
 		PlayerPrefs.SetString("pickedTrailer", "trailer_1");
 		PlayerPrefs.Save();
@@ -57,7 +57,7 @@ public class BuyAndSelectButton : MonoBehaviour {
 	
 	 void Buy () {
 		
-		string s = truckContainer.currentTruck.name.Split("("[0])[0]; 
+		string s = truckContainer.currentTruck.name.Split('(')[0]; 
 				unibillComprar.Comprar(s);
 	}
 	

@@ -37,8 +37,6 @@ public class AdManager : MonoBehaviour
   {
     Rect inset = this.guiTexture.pixelInset;
     inset.width = Screen.width;
-    this.guiTexture.pixelInset = inset;
-    inset = this.guiTexture.pixelInset;
     inset.height = Screen.height;
     this.guiTexture.pixelInset = inset;
   }
