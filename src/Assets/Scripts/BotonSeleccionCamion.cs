@@ -55,9 +55,9 @@ public class BotonSeleccionCamion : MonoBehaviour {
 		
 		currentTruck = (GameObject)Instantiate(camionPrefab, truckContainer.transform.position, truckContainer.transform.rotation);
 		currentTruck.transform.parent = truckContainer.transform;
-		Vector3 r = currentTruck.transform.localPosition;
-		r.z = currentTruck.transform.localPosition.z + 2;
-		currentTruck.transform.localPosition = r;
+		Vector3 position = currentTruck.transform.localPosition;
+		position.z = currentTruck.transform.localPosition.z + 2;
+		currentTruck.transform.localPosition = position;
 		statsContainer.texture = camionStats;
 	}
 	

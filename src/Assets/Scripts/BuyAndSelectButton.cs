@@ -48,8 +48,8 @@ public class BuyAndSelectButton : MonoBehaviour {
 	
 	 void Select () {
 		
-		string s = truckContainer.currentTruck.name.Split('(')[0]; //Si el nombre es 'truck_1(Clone)', se queda con lo que esta antes del (  'truck_1(Clone)' >> 'truck_1' 
-		PlayerPrefs.SetString("pickedTruck", s);
+		string truckName = truckContainer.currentTruck.name.Split('(')[0]; //Si el nombre es 'truck_1(Clone)', se queda con lo que esta antes del (  'truck_1(Clone)' >> 'truck_1' 
+		PlayerPrefs.SetString("pickedTruck", truckName);
 		PlayerPrefs.SetString("pickedTrailer", "trailer_1");
 		PlayerPrefs.Save();
 		Application.LoadLevel("main_menu");
@@ -57,8 +57,8 @@ public class BuyAndSelectButton : MonoBehaviour {
 	
 	 void Buy () {
 		
-		string s = truckContainer.currentTruck.name.Split('(')[0]; 
-				unibillComprar.Comprar(s);
+		string truckName = truckContainer.currentTruck.name.Split('(')[0]; 
+				unibillComprar.Comprar(truckName);
 	}
 	
 	 void verificarComprado () {

@@ -77,8 +77,8 @@ public class ScrollTrucks : MonoBehaviour {
 					foreach (Texture2D boton in listaBotones){
 						if (GUI.Button (new Rect (espacioBoton, 0, tamanioBoton.x, tamanioBoton.y), boton) && scrolling == false && !d.pause){
 							receptorMensaje.SendMessage("CargarCamion", boton.name);
-							PurchasableItem t = Unibiller.GetPurchasableItemById("truck_5");
-							print(t);
+							PurchasableItem item = Unibiller.GetPurchasableItemById("truck_5");
+							print(item);
 						}
 						espacioBoton += espacio + (int) tamanioBoton.x;
 					}
