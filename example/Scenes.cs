@@ -50,7 +50,7 @@ public static class Scenes {
 		for (int s = 0; s < 3; s++) {
 			GameObject stage = gameManager.stages[s] = Go("Stage_" + (s + 1));
 			Button("PrevStage", stage, 0, 0.9f, typeof(ButtonStages));
-			for (int l = 1; l <= 9 && s * 9 + l <= 25; l++) {
+			for (int l = 1; l <= 9 && s * 9 + l <= GameManager.totalLevels; l++) {
 				GameObject level = Button("Level" + (s * 9 + l), stage, 0.1f * l, 0.5f, typeof(LoadLevelButton));
 				level.GetComponent<LoadLevelButton>().levelToLoad = s * 9 + l;
 				Go("Stars", level, typeof(GUITexture));

@@ -34,7 +34,7 @@ public class LevelTests : GameTest {
 		return g.GetComponent<Collider>();
 	}
 
-	[Fact] // job 5
+	[Fact]
 	public void StartSpawnsPickedTruckAndTrailerWithSkyAndTask() {
 		var t = Play(m => Find("SpawnPoint").transform.position = new Vector3(5, 0, 3));
 		Assert.Equal(new Vector3(5, 0, 3), t.transform.position);
@@ -53,7 +53,7 @@ public class LevelTests : GameTest {
 		Assert.Equal("<color=black>Go</color>", Txt("GUITaskShadow"));
 	}
 
-	[Fact] // job 6
+	[Fact]
 	public void ClockCountsDownToTimeOut() {
 		Play(m => m.time = 3);
 		Host.Run(1);
@@ -67,12 +67,12 @@ public class LevelTests : GameTest {
 		Assert.Equal("0", Txt("TimerLabel"));
 	}
 
-	[Fact] // job 7
+	[Fact]
 	public void PedalsWheelAndLeverDrive() {
 		var t = Play();
 		Assert.Equal(50, t.MiddleLeftWheel.brakeTorque);
 		Rigidbody rb = t.GetComponent<Rigidbody>();
-		float torque = 230 / 4.31f;
+		float torque = t.EngineTorque / t.GearRatio[0];
 		Input.KeyDown(KeyCode.W);
 		Host.Run(0.04f);
 		Assert.Equal(torque, t.MiddleLeftWheel.motorTorque, 2);
@@ -89,7 +89,7 @@ public class LevelTests : GameTest {
 		Input.KeyUp(KeyCode.W);
 		Input.MouseDown(368, 48);
 		Host.Run(0.04f);
-		Assert.Equal(1000, t.MiddleLeftWheel.brakeTorque);
+		Assert.Equal(t.BrakeTorque, t.MiddleLeftWheel.brakeTorque);
 		Assert.Equal(0, t.MiddleLeftWheel.motorTorque);
 		Assert.Equal("lightMaterial", Mat("StopLight_1"));
 		Input.MouseDown(150, 80);
@@ -106,7 +106,7 @@ public class LevelTests : GameTest {
 		Assert.Equal(-torque, t.MiddleLeftWheel.motorTorque, 2);
 	}
 
-	[Fact] // job 8
+	[Fact]
 	public void HitchButtonHitchesAndUnhitches() {
 		var t = Play();
 		GameObject tr = Find("Trailer");
@@ -136,7 +136,7 @@ public class LevelTests : GameTest {
 		Assert.False(b.enabled);
 	}
 
-	[Fact] // job 9
+	[Fact]
 	public void StoppedOnWinPointWins() {
 		var t = Play();
 		Hitch();
@@ -156,7 +156,7 @@ public class LevelTests : GameTest {
 		Assert.True(Over);
 	}
 
-	[Fact] // job 10
+	[Fact]
 	public void CrashEndsLevelWithCrashCamera() {
 		Play();
 		Hit("Truck", Box("Wall"));
@@ -168,7 +168,7 @@ public class LevelTests : GameTest {
 		Assert.Equal(5, CamTarget.position.z);
 	}
 
-	[Fact] // job 25
+	[Fact]
 	public void WheelMeshFollowsColliderTurnsAndSkids() {
 		var t = Play();
 		WheelCollider c = t.FrontLeftWheel;
@@ -214,7 +214,7 @@ public class LevelTests : GameTest {
 		Win(t);
 		Assert.Equal("Time Out!", Res);
 		Assert.Equal(0, PlayerPrefs.GetInt("unlockedLevels"));
-		Assert.Equal(1000, t.MiddleLeftWheel.brakeTorque);
+		Assert.Equal(t.BrakeTorque, t.MiddleLeftWheel.brakeTorque);
 		Play(m => m.time = 2);
 		Host.Run(1);
 		Hit("Truck", Box("Wall"));
@@ -232,7 +232,7 @@ public class LevelTests : GameTest {
 			t.FrontLeftWheel.rpm = t.FrontRightWheel.rpm = g.Item1;
 			Host.Frame();
 			Assert.Equal(g.Item2, t.CurrentGear);
-			Assert.Equal(230 / t.GearRatio[g.Item2], t.MiddleLeftWheel.motorTorque, 2);
+			Assert.Equal(t.EngineTorque / t.GearRatio[g.Item2], t.MiddleLeftWheel.motorTorque, 2);
 		}
 	}
 

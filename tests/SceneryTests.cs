@@ -34,7 +34,7 @@ public class SceneryTests : GameTest {
 	}
 
 	[Fact]
-	public void Cameras13() {
+	public void CamerasCycleTurnAndFollowNearOrFar() {
 		Cams(false);
 		G("Far", typeof(CameraFar)).transform.position = new Vector3(10, 0, 0);
 		G("Rot", typeof(RotateCamera));
@@ -79,7 +79,7 @@ public class SceneryTests : GameTest {
 	}
 
 	[Fact]
-	public void Light14() {
+	public void LightButtonTogglesLightAndTexture() {
 		G("Luz");
 		GameObject b = B("BotonLuz", .1f, .1f, typeof(BotonLuz));
 		Host.Frame();
@@ -112,7 +112,7 @@ public class SceneryTests : GameTest {
 	}
 
 	[Fact]
-	public void Ads17() {
+	public void FullScreenAdShowsSkipsAndOpensLinks() {
 		AdManager a = Ads("fija@img@http://game");
 		Lv(3);
 		Assert.True(a.guiTexture.enabled && d.pause && Find("AdSkipButton"));
@@ -158,7 +158,7 @@ public class SceneryTests : GameTest {
 	}
 
 	[Fact]
-	public void AdsBackup17() {
+	public void LoadingAdSkipLoadsTheLevel() {
 		Host.Load("main_menu");
 		GameManager.levelToLoad = "level_1";
 		Host.scenes["loading"] = () => { };
@@ -194,7 +194,7 @@ public class SceneryTests : GameTest {
 	}
 
 	[Fact]
-	public void Traffic18() {
+	public void CarsSpawnDriveAndVanishAtTheEdge() {
 		var t = G("Traffic", typeof(TrafficControl)).GetComponent<TrafficControl>();
 		t.timeRespawn = 60;
 		t.sPoints = new[] { G("sp").transform };
@@ -227,7 +227,7 @@ public class SceneryTests : GameTest {
 	}
 
 	[Fact]
-	public void Barrier19() {
+	public void BarrierGoesUpAndDownUntilTheGameEnds() {
 		var b = G("Barrier", typeof(Barrier)).GetComponent<Barrier>();
 		b.timeUp = 1; b.timeDown = 2;
 		Animation a = (b.barrierTube = G("Tube", typeof(Animation))).animation;
@@ -245,7 +245,7 @@ public class SceneryTests : GameTest {
 	}
 
 	[Fact]
-	public void Lives21() {
+	public void LivesPickTheirTexture() {
 		var l = G("Lives", typeof(GUITexture), typeof(LifeManager)).GetComponent<LifeManager>();
 		Texture2D[] c = Enumerable.Range(0, 4).Select(i => new Texture2D { name = "c" + i }).ToArray();
 		l.c0 = c[0]; l.c1 = c[1]; l.c2 = c[2]; l.c3 = c[3];
@@ -257,7 +257,7 @@ public class SceneryTests : GameTest {
 	}
 
 	[Fact]
-	public void ScreenFitAndShadows23() {
+	public void ScreenFitAndShadows() {
 		Screen.width = 960; Screen.height = 640;
 		GameObject b = B("Btn", 0, 0, typeof(ResizeGUI)), bg = B("Background", 0, 0, typeof(ResizeGUI));
 		b.guiTexture.pixelInset = new Rect(10, 20, 64, 32);
@@ -277,7 +277,7 @@ public class SceneryTests : GameTest {
 	}
 
 	[Fact]
-	public void Spin24() {
+	public void PropsSpinEachFrame() {
 		Transform a = G("Arrow", typeof(Arrow3D)).transform;
 		var r = G("Prop", typeof(Rotate)).GetComponent<Rotate>();
 		r.velocity = new Vector3(0, 30, 0);
