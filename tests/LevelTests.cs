@@ -6,12 +6,12 @@ public class LevelTests : GameTest {
 	Action<LevelManager> cfg;
 	public LevelTests() {
 		Action b = Host.scenes["level_1"];
-		Host.scenes["level_1"] = Host.scenes["level_25"] = () => { b(); if (cfg != null) cfg(M); };
+		Host.scenes["level_1"] = Host.scenes["level_25"] = () => { b(); if (cfg != null) cfg(Manager); };
 		Host.Prefab("TargetCrashCamera", Scenes.Go("TargetCrashCamera"));
 	}
-	static LevelManager M { get { return Find("LevelManager").GetComponent<LevelManager>(); } }
-	static string Res { get { return M.resultLabel.text; } }
-	static bool Over { get { return M.GUIResults.activeSelf; } }
+	static LevelManager Manager { get { return Find("LevelManager").GetComponent<LevelManager>(); } }
+	static string Res { get { return Manager.resultLabel.text; } }
+	static bool Over { get { return Manager.GUIResults.activeSelf; } }
 	static string Txt(string n) { return Find(n).guiText.text; }
 	static string Mat(string n) { return Find(n).GetComponent<Renderer>().material.name; }
 	static Collider Col(string n) { return Find(n).GetComponent<Collider>(); }
@@ -146,7 +146,7 @@ public class LevelTests : GameTest {
 		Assert.False(Over);
 		Win(t);
 		Assert.Equal("Excellent!", Res);
-		Assert.Equal("Stars_3", M.starsResult.texture.name);
+		Assert.Equal("Stars_3", Manager.starsResult.texture.name);
 		Assert.Null(Find("GameControls"));
 		Assert.Equal("unlocked", GameManager.levels[1]);
 		Assert.Equal(2, PlayerPrefs.GetInt("unlockedLevels"));
@@ -195,7 +195,7 @@ public class LevelTests : GameTest {
 	public void StarsByTimeLeftBestKeptAndLastLevel() {
 		foreach (var s in new[] { (20, "Stars_2", "2;"), (40, "Stars_3", "3;"), (19, "Stars_1", "3;") }) {
 			Win(Play(m => { m.time = s.Item1; NoTrailer(m); }));
-			Assert.Equal(s.Item2, M.starsResult.texture.name);
+			Assert.Equal(s.Item2, Manager.starsResult.texture.name);
 			Assert.StartsWith(s.Item3 + "0;", PlayerPrefs.GetString("levelStars"));
 		}
 		PlayerPrefs.SetInt("unlockedLevels", 5);

@@ -6,7 +6,7 @@ using Xunit;
 public class MenuTests : GameTest {
 	public MenuTests() { GameManager.levelToLoad = null; }
 
-	static Texture2D T(string n) { return new Texture2D { name = n }; }
+	static Texture2D NamedTexture(string n) { return new Texture2D { name = n }; }
 	static string Tex(string n) { return Find(n).guiTexture.texture.name; }
 	static string Scene { get { return Application.loadedLevelName; } }
 	static void Key(KeyCode k) { Input.KeyDown(k); Host.Frame(); Input.KeyUp(k); }
@@ -30,12 +30,12 @@ public class MenuTests : GameTest {
 			Scenes.Go("TruckStats", null, typeof(GUITexture));
 			var s = Scenes.Go("List", null, typeof(ScrollTrucks)).GetComponent<ScrollTrucks>();
 			s.receptorMensaje = c.gameObject;
-			s.listaBotones = new[] { T("truck_1"), T("truck_2") };
+			s.listaBotones = new[] { NamedTexture("truck_1"), NamedTexture("truck_2") };
 			var b = Scenes.Button("BuySelect", null, .8f, .1f, typeof(BuyAndSelectButton)).GetComponent<BuyAndSelectButton>();
-			b.truckContainer = c; b.selectTexture = T("Select"); b.buyTexture = T("Buy");
+			b.truckContainer = c; b.selectTexture = NamedTexture("Select"); b.buyTexture = NamedTexture("Buy");
 			b.unibillComprar = Scenes.Go("Store", null, typeof(UnibillComprar)).GetComponent<UnibillComprar>();
 			var t = Scenes.Button("Truck2", null, .1f, .3f, typeof(BotonSeleccionCamion)).GetComponent<BotonSeleccionCamion>();
-			t.camionPrefab = (GameObject) Resources.Load("Prefabs/truck_2"); t.camionStats = T("Stats_2");
+			t.camionPrefab = (GameObject) Resources.Load("Prefabs/truck_2"); t.camionStats = NamedTexture("Stats_2");
 		};
 	}
 

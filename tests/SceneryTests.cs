@@ -5,25 +5,25 @@ using LoadLevelBackup;
 using Xunit;
 
 public class SceneryTests : GameTest {
-	static GameObject G(string n, params System.Type[] t) { return Scenes.Go(n, null, t); }
-	static GameObject B(string n, float x, float y, params System.Type[] t) { return Scenes.Button(n, null, x, y, t); }
+	static GameObject Go(string n, params System.Type[] t) { return Scenes.Go(n, null, t); }
+	static GameObject Button(string n, float x, float y, params System.Type[] t) { return Scenes.Button(n, null, x, y, t); }
 	static void Tap(GameObject b) { Scenes.Click(b.guiTexture); }
 	static void Hold(string b, float s) {
 		Rect r = Find(b).guiTexture.GetScreenRect();
 		Input.MouseDown(r.x + 9, r.y + 9); Host.Run(s); Input.MouseUp(); Host.Frame();
 	}
-	static string On() { return string.Join(",", new[] { "Main Camera", "Camera Top", "Camera First", "Camera Back", "CameraSecurity" }.Where(n => Find(n))); }
-	static float Y(string n) { return Find(n).transform.eulerAngles.y; }
+	static string CamerasOn() { return string.Join(",", new[] { "Main Camera", "Camera Top", "Camera First", "Camera Back", "CameraSecurity" }.Where(n => Find(n))); }
+	static float Yaw(string n) { return Find(n).transform.eulerAngles.y; }
 
 	static Transform Cams(bool security) {
 		PlayLevel();
-		Transform top = G("Camera Top").transform;
+		Transform top = Go("Camera Top").transform;
 		top.rotation = Quaternion.Euler(90, 0, 0);
-		G("Camera First"); G("Camera Back");
-		if (security) G("CameraSecurity");
-		B("CameraChange", .1f, .7f, typeof(CameraChangeButton));
-		B("L", .3f, .7f, typeof(CameraControl));
-		B("R", .5f, .7f, typeof(CameraControl)).GetComponent<CameraControl>().direction = Directions.derecha;
+		Go("Camera First"); Go("Camera Back");
+		if (security) Go("CameraSecurity");
+		Button("CameraChange", .1f, .7f, typeof(CameraChangeButton));
+		Button("L", .3f, .7f, typeof(CameraControl));
+		Button("R", .5f, .7f, typeof(CameraControl)).GetComponent<CameraControl>().direction = Directions.derecha;
 		Host.Frame();
 		return top;
 	}
@@ -36,16 +36,16 @@ public class SceneryTests : GameTest {
 	[Fact]
 	public void CamerasCycleTurnAndFollowNearOrFar() {
 		Cams(false);
-		G("Far", typeof(CameraFar)).transform.position = new Vector3(10, 0, 0);
-		G("Rot", typeof(RotateCamera));
-		Assert.Equal("Main Camera", On());
+		Go("Far", typeof(CameraFar)).transform.position = new Vector3(10, 0, 0);
+		Go("Rot", typeof(RotateCamera));
+		Assert.Equal("Main Camera", CamerasOn());
 		Hold("L", .5f);
-		Assert.Equal(30, Y("TargetCamera"), .5);
-		Assert.Equal(270, Y("Far"), .5);
+		Assert.Equal(30, Yaw("TargetCamera"), .5);
+		Assert.Equal(270, Yaw("Far"), .5);
 		Input.KeyDown(KeyCode.Q); Host.Run(.5f); Input.KeyUp(KeyCode.Q);
-		Assert.Equal(45, Y("Rot"), .5);
+		Assert.Equal(45, Yaw("Rot"), .5);
 		Input.KeyDown(KeyCode.E); Host.Run(1); Input.KeyUp(KeyCode.E);
-		Assert.Equal(315, Y("Rot"), .5);
+		Assert.Equal(315, Yaw("Rot"), .5);
 		Assert.Equal(13, Follow(), .1);
 		Find("EngancheCamion").SendMessage("OnTriggerStay", Find("EngancheAcoplado").GetComponent<BoxCollider>());
 		Host.Frame();
@@ -54,7 +54,7 @@ public class SceneryTests : GameTest {
 		Assert.Equal(15, Follow(), .1);
 		foreach (string v in new[] { "Camera Top", "Camera First,Camera Back", "Main Camera" }) {
 			Click("CameraChange");
-			Assert.Equal(v, On());
+			Assert.Equal(v, CamerasOn());
 		}
 	}
 
@@ -63,7 +63,7 @@ public class SceneryTests : GameTest {
 		Transform top = Cams(true);
 		foreach (string v in new[] { "CameraSecurity", "Camera Top" }) {
 			Click("CameraChange");
-			Assert.Equal(v, On());
+			Assert.Equal(v, CamerasOn());
 		}
 		Hold("L", .5f);
 		Assert.Equal(40, top.position.y, .5);
@@ -72,16 +72,16 @@ public class SceneryTests : GameTest {
 		Click("CameraChange");
 		Hold("L", .5f);
 		Assert.Equal(15, top.position.y, .5);
-		Assert.Equal(0, Y("TargetCamera"), .1);
+		Assert.Equal(0, Yaw("TargetCamera"), .1);
 		Click("CameraChange");
 		Hold("R", .5f);
-		Assert.Equal(330, Y("TargetCamera"), .5);
+		Assert.Equal(330, Yaw("TargetCamera"), .5);
 	}
 
 	[Fact]
 	public void LightButtonTogglesLightAndTexture() {
-		G("Luz");
-		GameObject b = B("BotonLuz", .1f, .1f, typeof(BotonLuz));
+		Go("Luz");
+		GameObject b = Button("BotonLuz", .1f, .1f, typeof(BotonLuz));
 		Host.Frame();
 		Assert.Null(Find("Luz"));
 		foreach (string s in new[] { "On", "Off" }) {
@@ -96,25 +96,25 @@ public class SceneryTests : GameTest {
 		GameManager.levelToLoad = "level_1";
 		WWW.served["http://www.adserver.example/games/ptdeluxe/adv/index.php?game_id=7&platform=android&get_ad=y"] = answer;
 		WWW.served["img"] = new Texture2D { name = "AdImg" };
-		GameObject m = G("AdManager", typeof(GUITexture), typeof(AdManager), typeof(UnityAdsTest));
+		GameObject m = Go("AdManager", typeof(GUITexture), typeof(AdManager), typeof(UnityAdsTest));
 		var a = m.GetComponent<AdManager>();
 		a.gameId = "7";
 		a.unityAdsTest = m.GetComponent<UnityAdsTest>();
-		B("AdSkipButton", .8f, .8f, typeof(AdSkipButton));
-		B("Dl", .1f, .8f, typeof(AdDownloadButton));
+		Button("AdSkipButton", .8f, .8f, typeof(AdSkipButton));
+		Button("Dl", .1f, .8f, typeof(AdDownloadButton));
 		Host.Frame(); Host.Frame();
 		return a;
 	}
 
 	// Level loads as the game makes them, through the loading scene.
-	static void Lv(int n) {
+	static void LoadLevels(int n) {
 		for (; n > 0; n--) { Host.Load("loading"); Host.Frame(); Host.Frame(); }
 	}
 
 	[Fact]
 	public void FullScreenAdShowsSkipsAndOpensLinks() {
 		AdManager a = Ads("fija@img@http://game");
-		Lv(3);
+		LoadLevels(3);
 		Assert.True(a.guiTexture.enabled && d.pause && Find("AdSkipButton"));
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal("AdImg", a.guiTexture.texture.name);
@@ -128,7 +128,7 @@ public class SceneryTests : GameTest {
 		Assert.Null(Application.openedURL);
 		Assert.False(a.guiTexture.enabled || d.pause || Find("AdSkipButton"));
 		Assert.Equal(1, Time.timeScale);
-		Tap(B("Lift", .1f, .1f, typeof(AppLiftAdvertiseButton)));
+		Tap(Button("Lift", .1f, .1f, typeof(AppLiftAdvertiseButton)));
 		Assert.StartsWith("http://hitfox.go2cloud.org/", Application.openedURL);
 		Rect r = Find("Lift").guiTexture.GetScreenRect();
 		Input.MouseDown(r.x + 1, r.y + 1); Host.Frame();
@@ -148,7 +148,7 @@ public class SceneryTests : GameTest {
 		AdManager a = Ads(answer);
 		a.hayAd &= image;
 		for (int i = 1; i <= 5; i++) {
-			Lv(1);
+			LoadLevels(1);
 			bool on = i % 2 == 1 && i > 1;
 			Assert.Equal(on && fija, a.guiTexture.enabled && d.pause);
 			Assert.Equal(on && !fija, Advertisement.isShowing);
@@ -162,7 +162,7 @@ public class SceneryTests : GameTest {
 		Host.Load("main_menu");
 		GameManager.levelToLoad = "level_1";
 		Host.scenes["loading"] = () => { };
-		GameObject s = B("skipAdvButton", .8f, .8f, typeof(Backup));
+		GameObject s = Button("skipAdvButton", .8f, .8f, typeof(Backup));
 		GUITexture adv = Scenes.Go("AdvManager", s, typeof(GUITexture)).guiTexture, dl = Scenes.Go("AdvDownload", s, typeof(GUITexture)).guiTexture;
 		s.guiTexture.enabled = dl.enabled = false;
 		Host.Frame();
@@ -177,7 +177,7 @@ public class SceneryTests : GameTest {
 	}
 
 	static TrafficCar Car(float x) {
-		GameObject c = G("car", typeof(TrafficCar));
+		GameObject c = Go("car", typeof(TrafficCar));
 		c.transform.position = new Vector3(x, 0, 0);
 		var t = c.GetComponent<TrafficCar>();
 		t.initSpeed = 10;
@@ -187,7 +187,7 @@ public class SceneryTests : GameTest {
 	}
 
 	static GameObject Box(string tag, float x, float z) {
-		GameObject b = G(tag, typeof(BoxCollider));
+		GameObject b = Go(tag, typeof(BoxCollider));
 		b.tag = tag;
 		b.transform.position = new Vector3(x, 1, z);
 		return b;
@@ -195,9 +195,9 @@ public class SceneryTests : GameTest {
 
 	[Fact]
 	public void CarsSpawnDriveAndVanishAtTheEdge() {
-		var t = G("Traffic", typeof(TrafficControl)).GetComponent<TrafficControl>();
+		var t = Go("Traffic", typeof(TrafficControl)).GetComponent<TrafficControl>();
 		t.timeRespawn = 60;
-		t.sPoints = new[] { G("sp").transform };
+		t.sPoints = new[] { Go("sp").transform };
 		t.sPoints[0].position = new Vector3(0, 0, 30);
 		t.cars = new[] { Host.Prefab(null, Car(0).gameObject) };
 		Box("BordeEscenario", 0, -.5f);
@@ -228,9 +228,9 @@ public class SceneryTests : GameTest {
 
 	[Fact]
 	public void BarrierGoesUpAndDownUntilTheGameEnds() {
-		var b = G("Barrier", typeof(Barrier)).GetComponent<Barrier>();
+		var b = Go("Barrier", typeof(Barrier)).GetComponent<Barrier>();
 		b.timeUp = 1; b.timeDown = 2;
-		Animation a = (b.barrierTube = G("Tube", typeof(Animation))).animation;
+		Animation a = (b.barrierTube = Go("Tube", typeof(Animation))).animation;
 		Host.Frame();
 		Assert.True(a.IsPlaying("BarrierUp"));
 		Host.Run(1.1f);
@@ -246,7 +246,7 @@ public class SceneryTests : GameTest {
 
 	[Fact]
 	public void LivesPickTheirTexture() {
-		var l = G("Lives", typeof(GUITexture), typeof(LifeManager)).GetComponent<LifeManager>();
+		var l = Go("Lives", typeof(GUITexture), typeof(LifeManager)).GetComponent<LifeManager>();
 		Texture2D[] c = Enumerable.Range(0, 4).Select(i => new Texture2D { name = "c" + i }).ToArray();
 		l.c0 = c[0]; l.c1 = c[1]; l.c2 = c[2]; l.c3 = c[3];
 		for (int v = 3; v >= 0; v--) {
@@ -259,10 +259,10 @@ public class SceneryTests : GameTest {
 	[Fact]
 	public void ScreenFitAndShadows() {
 		Screen.width = 960; Screen.height = 640;
-		GameObject b = B("Btn", 0, 0, typeof(ResizeGUI)), bg = B("Background", 0, 0, typeof(ResizeGUI));
+		GameObject b = Button("Btn", 0, 0, typeof(ResizeGUI)), bg = Button("Background", 0, 0, typeof(ResizeGUI));
 		b.guiTexture.pixelInset = new Rect(10, 20, 64, 32);
 		SystemInfo.supportsShadows = false; SystemInfo.graphicsDeviceVersion = "OpenGL ES 2.0"; SystemInfo.graphicsDeviceName = "Tegra 3";
-		G("Shadow"); G("PM", typeof(PerformanceManager)); G("T1", typeof(SelectableTruck));
+		Go("Shadow"); Go("PM", typeof(PerformanceManager)); Go("T1", typeof(SelectableTruck));
 		Host.Frame();
 		Assert.Equal(new Rect(20, 40, 128, 64), b.guiTexture.pixelInset);
 		Assert.Equal(new Rect(-480, -320, 960, 640), bg.guiTexture.pixelInset);
@@ -270,7 +270,7 @@ public class SceneryTests : GameTest {
 		SystemInfo.supportsShadows = true;
 		Host.Frame();
 		Assert.Null(Find("Shadow"));
-		G("Shadow"); G("T2", typeof(SelectableTruck));
+		Go("Shadow"); Go("T2", typeof(SelectableTruck));
 		SystemInfo.graphicsDeviceName = "Adreno";
 		Host.Frame();
 		Assert.Null(Find("Shadow"));
@@ -278,8 +278,8 @@ public class SceneryTests : GameTest {
 
 	[Fact]
 	public void PropsSpinEachFrame() {
-		Transform a = G("Arrow", typeof(Arrow3D)).transform;
-		var r = G("Prop", typeof(Rotate)).GetComponent<Rotate>();
+		Transform a = Go("Arrow", typeof(Arrow3D)).transform;
+		var r = Go("Prop", typeof(Rotate)).GetComponent<Rotate>();
 		r.velocity = new Vector3(0, 30, 0);
 		Host.Run(1);
 		Assert.Equal(50, a.eulerAngles.z, .5);
