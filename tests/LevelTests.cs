@@ -72,7 +72,7 @@ public class LevelTests : GameTest {
 		var t = Play();
 		Assert.Equal(50, t.MiddleLeftWheel.brakeTorque);
 		Rigidbody rb = t.GetComponent<Rigidbody>();
-		float torque = t.EngineTorque / t.GearRatio[0];
+		float torque = 230 / 4.31f;
 		Input.KeyDown(KeyCode.W);
 		Host.Run(0.04f);
 		Assert.Equal(torque, t.MiddleLeftWheel.motorTorque, 2);
@@ -89,7 +89,7 @@ public class LevelTests : GameTest {
 		Input.KeyUp(KeyCode.W);
 		Input.MouseDown(368, 48);
 		Host.Run(0.04f);
-		Assert.Equal(t.BrakeTorque, t.MiddleLeftWheel.brakeTorque);
+		Assert.Equal(1000, t.MiddleLeftWheel.brakeTorque);
 		Assert.Equal(0, t.MiddleLeftWheel.motorTorque);
 		Assert.Equal("lightMaterial", Mat("StopLight_1"));
 		Input.MouseDown(150, 80);
@@ -214,7 +214,7 @@ public class LevelTests : GameTest {
 		Win(t);
 		Assert.Equal("Time Out!", Res);
 		Assert.Equal(0, PlayerPrefs.GetInt("unlockedLevels"));
-		Assert.Equal(t.BrakeTorque, t.MiddleLeftWheel.brakeTorque);
+		Assert.Equal(1000, t.MiddleLeftWheel.brakeTorque);
 		Play(m => m.time = 2);
 		Host.Run(1);
 		Hit("Truck", Box("Wall"));
@@ -232,7 +232,7 @@ public class LevelTests : GameTest {
 			t.FrontLeftWheel.rpm = t.FrontRightWheel.rpm = g.Item1;
 			Host.Frame();
 			Assert.Equal(g.Item2, t.CurrentGear);
-			Assert.Equal(t.EngineTorque / t.GearRatio[g.Item2], t.MiddleLeftWheel.motorTorque, 2);
+			Assert.Equal(230 / t.GearRatio[g.Item2], t.MiddleLeftWheel.motorTorque, 2);
 		}
 	}
 

@@ -193,7 +193,7 @@ public class MenuTests : GameTest {
 		var v = Scenes.Go("V", null, typeof(ScrollTrucks)).GetComponent<ScrollTrucks>();
 		v.modo = Modos.Vertical; v.listaBotones = new Texture2D[0];
 		Host.Frame();
-		Assert.Equal(Screen.height - 40, v.largoVisible);
+		Assert.Equal(320 - 40, v.largoVisible);
 	}
 
 	[Fact]
@@ -212,7 +212,7 @@ public class MenuTests : GameTest {
 		Unlock(); Press("Unlock");
 		Assert.Equal("unlocklevels", Unibiller.pending.Id);
 		Unibiller.CompletePurchase(); Host.Frame();
-		Assert.Equal(GameManager.totalLevels, PlayerPrefs.GetInt("unlockedLevels"));
+		Assert.Equal(25, PlayerPrefs.GetInt("unlockedLevels"));
 		Click("SelectStage_3");
 		Assert.Equal("BotonLevel25", Tex("Level25"));
 		Press("Level25");
@@ -255,13 +255,13 @@ public class MenuTests : GameTest {
 	[Fact]
 	public void ProgressStoredAndReadBack() {
 		Host.Load("main_menu");
-		Assert.Equal(string.Concat(Enumerable.Repeat("0;", GameManager.totalLevels)), PlayerPrefs.GetString("levelStars"));
-		Assert.Equal(new[] { "unlocked" }.Concat(Enumerable.Repeat("locked", GameManager.totalLevels - 1)), GameManager.levels);
+		Assert.Equal(string.Concat(Enumerable.Repeat("0;", 25)), PlayerPrefs.GetString("levelStars"));
+		Assert.Equal(new[] { "unlocked" }.Concat(Enumerable.Repeat("locked", 24)), GameManager.levels);
 		PlayerPrefs.SetInt("unlockedLevels", 10);
-		string[] stars = Enumerable.Range(0, GameManager.totalLevels).Select(i => i < 10 ? (i % 3 + 1) + "" : "0").ToArray();
+		string[] stars = Enumerable.Range(0, 25).Select(i => i < 10 ? (i % 3 + 1) + "" : "0").ToArray();
 		PlayerPrefs.SetString("levelStars", string.Concat(stars.Select(s => s + ";")));
 		Host.Load("main_menu");
-		Assert.Equal(Enumerable.Range(0, GameManager.totalLevels).Select(i => i < 10 ? "unlocked" : "locked"), GameManager.levels);
+		Assert.Equal(Enumerable.Range(0, 25).Select(i => i < 10 ? "unlocked" : "locked"), GameManager.levels);
 		Assert.Equal(stars, GameManager.levelStars);
 		Host.Frame(); Click("SelectStage_2");
 		Assert.Equal("Stars_1", Tex("Level10/Stars"));
